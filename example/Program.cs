@@ -25,6 +25,7 @@ RGBillingClient.onPurchasesComplete = purchases =>
 RGBillingClient.onAlreadyOwnedItemsDetailsResponse = owned => Console.WriteLine("Owned items: " + Describe(owned));
 
 RGBillingClient.Initialize(products);
+Console.WriteLine("IsInitialized: " + RGBillingClient.IsInitialized);
 
 foreach (var product in products ?? new Dictionary<string, RGPurchaseType>())
 {
@@ -33,6 +34,8 @@ foreach (var product in products ?? new Dictionary<string, RGPurchaseType>())
     RGBillingClient.ConsumeItem(product.Key, purchased.GetValueOrDefault(product.Key)?.purchaseToken,
         (details, consumed) => Console.WriteLine($"Consume {product.Key}: {consumed}"));
 }
+
+RGBillingClient.RestoreTransactions();
 
 static string Describe(Dictionary<string, PurchaseDetails> purchases)
 {

@@ -75,6 +75,7 @@ namespace Tests
                 "{\"responseCode\":\"BILLING_UNAVAILABLE\",\"responseMessage\":\"No store\"}");
 
             Assert.Equal(BillingResponse.ERROR_IN_INITIALIZATION, setup);
+            Assert.False(RGBillingClient.IsInitialized);
         }
 
         // Initialize ran in the editor (C), so the setup is asked again as a game retries it, by QuerySKUDetails.
@@ -89,6 +90,7 @@ namespace Tests
             RGBillingClient.QuerySKUDetails(products);
 
             Assert.Equal(BillingResponse.OK, setup);
+            Assert.True(RGBillingClient.IsInitialized);
             Assert.Equal(products, details.ToDictionary(sku => sku.productId, sku => sku.GetRGPurchaseType()));
         }
 
@@ -140,6 +142,18 @@ namespace Tests
             Assert.Equal("gems", consume.details.productId);
             Assert.DoesNotContain("gems",
                 OwnedIds(() => RGBillingClient.QueryAlreadyPurchasedItem(RGPurchaseType.CONSUMABLE)));
+        }
+
+        [Fact]
+        public void J_RestoreTransactions_BringsBackOwnedInAppItemsAndSubscriptions()
+        {
+            Buy("coins", RGPurchaseType.CONSUMABLE, true);
+            Buy("pass", RGPurchaseType.SUBSCRIPTION, true);
+
+            var owned = OwnedIds(RGBillingClient.RestoreTransactions);
+
+            Assert.Contains("coins", owned);
+            Assert.Contains("pass", owned);
         }
 
         static Dictionary<string, PurchaseDetails> Buy(string productId, RGPurchaseType purchaseType, bool paid)
