@@ -56,8 +56,12 @@ namespace com.seldetro.plugins.iap
         {
             var purchase = owned.Find(found => found.productId == productId && found.purchaseToken == purchaseToken);
             owned.Remove(purchase);
-            Send("OnConsumeCompleteNativeListener",
-                new { responseCode = purchase != null ? "OK" : "ITEM_NOT_OWNED", isConsumed = purchase != null, purchaseDetails = purchase });
+            Send("OnConsumeCompleteNativeListener", new
+            {
+                responseCode = purchase != null ? "OK" : "ITEM_NOT_OWNED",
+                isConsumed = purchase != null,
+                purchaseDetails = purchase,
+            });
         }
 
         static void Send(string methodName, object answer)
