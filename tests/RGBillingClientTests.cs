@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C_InEditor_NoCallReachesNativeSide()
+        public void C_InEditor_WithTheSceneComponent_NoCallReachesNativeSide()
         {
             var answers = 0;
             RGBillingClient.onBillingSetupFinished = (response, message) => answers++;
@@ -54,6 +54,8 @@ namespace Tests
             RGBillingClient.onPurchasesComplete = purchases => answers++;
             RGBillingClient.onAlreadyOwnedItemsDetailsResponse = owned => answers++;
             Application.isEditor = true;
+            // As a scene holds it before the game calls Initialize.
+            new GameObject("RGBillingClient").AddComponent<RGBillingClient>();
 
             RGBillingClient.Initialize(products);
             RGBillingClient.PurchaseItem("gold", RGPurchaseType.CONSUMABLE, "");
