@@ -28,7 +28,7 @@ namespace Tests
             var details = new List<SKUDetails>();
             RGBillingClient.onSKUQueryComplete = list => details = list;
 
-            RGBillingClient.QuerySKUDetails((Dictionary<string, RGPurchaseType>)null);
+            RGBillingClient.QuerySKUDetails(null);
 
             Assert.Null(details);
         }
